@@ -119,6 +119,8 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		btDefence.onClick.AddListener (TaskOnDefence);
 		btMove.onClick.AddListener (TaskOnMove);
 		btFrozen.onClick.AddListener (TaskOnFrozen);
+		btUp.onClick.AddListener (TaskOnUp);
+		btDown.onClick.AddListener (TaskOnDown);
 
 		audioSourceButtonWorker = btWorker.GetComponent<AudioSource > ();
 
