@@ -65,7 +65,7 @@ public class GameTests {
 
 	[Fact]
 	public void TapSelectsDoubleTapSelectsTheTypeGroundTapUnselectsAndABoxSelects () {
-		Run ("click btSpearman", "click btSpearman", "click btHeavy", "down Canvas 400 150", "up Canvas 400 150");
+		Run ("wait 20", "click btSpearman", "click btSpearman", "click btHeavy", "down Canvas 400 150", "up Canvas 400 150");
 		Assert.Equal (1, Selected ());
 		Run ("down Canvas 400 150", "up Canvas 400 150");
 		Assert.True (Of (Type.Spearman).All (w => w.isSelected) && Selected () == 2);
