@@ -130,8 +130,10 @@ public static class Player {
 			w.WarriorType = type;
 			w.isTemplate = template;
 			w.bowArrow = bowArrow;
-			w.life = 1000;
-			w.Energy = 3;
+			if (!template) {
+				w.life = 1000;
+				w.Energy = 3;
+			}
 		}
 		for (int x = -10; x <= 10; x += 10) {
 			GameObject undead = Make ("UnDead", x, 0.5f, -285);
