@@ -296,7 +296,10 @@ namespace UnityEngine {
 			foreach (GameObject a in boxes.Where (o => o.GetComponent<Rigidbody> () != null)) {
 				foreach (GameObject b in boxes.Where (b => b != a && Overlap (a, b))) {
 					a.components.ToList ().ForEach (m => Send (m, "OnTriggerEnter", b.GetComponent<Collider> ()));
-					b.components.ToList ().ForEach (m => Send (m, "OnTriggerEnter", a.GetComponent<Collider> ()));
+					// A b with a rigidbody gets its message when it is the a of this pair.
+					if (b.GetComponent<Rigidbody> () == null) {
+						b.components.ToList ().ForEach (m => Send (m, "OnTriggerEnter", a.GetComponent<Collider> ()));
+					}
 				}
 			}
 			GUI.box = null;
