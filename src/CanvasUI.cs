@@ -211,7 +211,9 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 			isDead = true;
 			btEndRefresh.gameObject.SetActive (true);
 			pnlHide.SetActive (true);
-			GoogleMobileAdsScript.googleMobileAdsScript.GameOver();
+			if (GoogleMobileAdsScript.googleMobileAdsScript != null) {
+				GoogleMobileAdsScript.googleMobileAdsScript.GameOver();
+			}
 		}else if(isDead && WarriorWar.listWarrior.Count >0){
 			isDead = false;
 			btEndRefresh.gameObject.SetActive (false);
@@ -336,7 +338,9 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		WarriorWar.ClearAllList ();
 		UnDeadWar.ClearAllList ();
 		SceneManager.LoadScene (scene.name);
-		GoogleMobileAdsScript.googleMobileAdsScript.GameOver();
+		if (GoogleMobileAdsScript.googleMobileAdsScript != null) {
+			GoogleMobileAdsScript.googleMobileAdsScript.GameOver();
+		}
 	}
 
 	void TaskOnClickReEnd(){
@@ -551,6 +555,9 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		}
 		// The preview line and sphere last 0.2 s after release, and the references are cleared so
 		// the next press creates new ones.
+		if (previousMyLine != null) {
+			Destroy (previousMyLine.GetComponent<LineRenderer> ().material,0.2f);
+		}
 		Destroy (previousMyLine,0.2f);
 		Destroy (previousSphere,0.2f);
 		previousMyLine = null;

@@ -83,8 +83,10 @@ public class GameTests {
 		string shown = Player.Run ("show");
 		Assert.Contains ("line from x 0 z -315 to x 0 z -320", shown);
 		Assert.Contains ("sphere x 0 z -315 scale 1", shown);
+		Material material = Engine.objects.Select (o => o.GetComponent<LineRenderer> ()).First (l => l != null).material;
 		Run ("up Canvas 400 50", "wait 130");
 		Assert.Equal (-325, Of (Type.Horse)[0].transform.position.z, 3);
+		Assert.True (material == null);
 	}
 
 	[Fact]
@@ -129,6 +131,12 @@ public class GameTests {
 		Assert.Single (console.ToString ().Split ('\n'), "[ad] interstitial shown");
 		Run ("click btReward", "wait 1");
 		Assert.False (Active ("pnlHide") || Active ("btEndRefresh"));
+		GoogleMobileAdsScript.googleMobileAdsScript = null;
+		Of (Type.Horse)[0].demageArrow (20);
+		Run ("wait 3");
+		Assert.True (Active ("pnlHide") && Active ("btEndRefresh"));
+		Run ("click btRefresh");
+		Assert.Equal ("Gold : 500", Text ("txtGold"));
 	}
 
 	[Fact]
