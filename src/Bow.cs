@@ -19,7 +19,7 @@ public class Bow : MonoBehaviour
 	private void OnTriggerEnter(Collider other) {
 		WarriorWar warrior = other.gameObject.GetComponent<WarriorWar> ();
 		if (warrior!=null) {
-			warrior.demageArrow (1);
+			warrior.damageArrow (1);
 			GameObject.Destroy (gameObject);
 		}
 	}

@@ -19,7 +19,7 @@ public class BowArrow : MonoBehaviour
 	private void OnTriggerEnter(Collider other) {
 		UnDeadWar warrior = other.gameObject.GetComponent<UnDeadWar> ();
 		if (warrior!=null) {
-			warrior.demageArrow (1);
+			warrior.damageArrow (1);
 			GameObject.Destroy (gameObject);
 		}
 	}

@@ -63,7 +63,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 
 	public Color color = Color.red;
 	private Texture2D pixel;
-	private WaitForSeconds doubleClickTreashHold = new UnityEngine.WaitForSeconds (1f);
+	private WaitForSeconds doubleClickThreshold = new WaitForSeconds (1f);
 
 	private float catchTime = .25f;
 
@@ -624,7 +624,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 	/// </summary>
 	private void DrawLine(Vector3 start ,Vector3 end,Color color,bool isUp){
 		if (previousSphere != null && !isUp) {
-			previousSphere.GetComponent<SphereDirect> ().SetSclae ();
+			previousSphere.GetComponent<SphereDirect> ().SetScale ();
 		}
 		if (previousMyLine != null) {
 			LineRenderer lr = previousMyLine.GetComponent<LineRenderer>();

@@ -12,7 +12,7 @@ public class SphereDirect : MonoBehaviour {
 		}
 	}
 
-	public void SetSclae () {
+	public void SetScale () {
 		transform.localScale = sphereDirect.transform.localScale * 0.5f;
 	}
 }

@@ -27,7 +27,7 @@ public class UnDeadWar : MonoBehaviour {
 	/// <summary>
 	/// The last undead to die wins the game.
 	/// </summary>
-	public void demageArrow (int n) {
+	public void damageArrow (int n) {
 		life -= 100 * n;
 		if (life <= 0) {
 			Destroy (gameObject);

@@ -134,7 +134,7 @@ public class WarriorWar : MonoBehaviour {
 		warrior.gameObject.SetActive (true);
 	}
 
-	public void demageArrow (int n) {
+	public void damageArrow (int n) {
 		life -= 100 * n;
 		if (life <= 0) {
 			listWarrior.Remove (this);

@@ -125,14 +125,14 @@ public class GameTests {
 	[Fact]
 	public void GameOverShowsTheEndPanelAndAdOnceAndANewWarriorReopensPlay () {
 		Run ("click btHorse", "click btHeavy");
-		WarriorWar.listWarrior.ToList ().ForEach (w => w.demageArrow (20));
+		WarriorWar.listWarrior.ToList ().ForEach (w => w.damageArrow (20));
 		Run ("wait 3");
 		Assert.True (Active ("pnlHide") && Active ("btEndRefresh"));
 		Assert.Single (console.ToString ().Split ('\n'), "[ad] interstitial shown");
 		Run ("click btReward", "wait 1");
 		Assert.False (Active ("pnlHide") || Active ("btEndRefresh"));
 		GoogleMobileAdsScript.googleMobileAdsScript = null;
-		Of (Type.Horse)[0].demageArrow (20);
+		Of (Type.Horse)[0].damageArrow (20);
 		Run ("wait 3");
 		Assert.True (Active ("pnlHide") && Active ("btEndRefresh"));
 		Run ("click btRefresh");
@@ -142,12 +142,12 @@ public class GameTests {
 	[Fact]
 	public void TheLastUndeadToDieShowsVictory () {
 		UnDeadWar[] undead = UnDeadWar.listUnDead.ToArray ();
-		undead[0].demageArrow (3);
-		undead[1].demageArrow (3);
-		undead[2].demageArrow (2);
+		undead[0].damageArrow (3);
+		undead[1].damageArrow (3);
+		undead[2].damageArrow (2);
 		Run ("wait 1");
 		Assert.False (Active ("txtVictory"));
-		undead[2].demageArrow (1);
+		undead[2].damageArrow (1);
 		Assert.True (Active ("txtVictory") && Active ("pnlHide"));
 	}
 
@@ -158,7 +158,7 @@ public class GameTests {
 		Assert.Equal (new [] { Type.Gandalf }, WarriorWar.listWarrior.Select (w => w.WarriorType));
 		Assert.Equal (3, UnDeadWar.listUnDead.Count);
 		Assert.Contains ("[ad] interstitial shown", console.ToString ());
-		UnDeadWar.listUnDead.ToList ().ForEach (u => u.demageArrow (3));
+		UnDeadWar.listUnDead.ToList ().ForEach (u => u.damageArrow (3));
 		Run ("click btEndRefresh");
 		Assert.False (Active ("txtVictory"));
 		Assert.Equal (3, UnDeadWar.listUnDead.Count);
