@@ -36,7 +36,7 @@ public class CameraManager : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 
 	// Use this for initialization
 	void Start () {
-		// TranslateCame reads these static copies, so Start must run before it.
+		// TranslateCameras reads these static copies, so Start must run before it.
 		c1 = camera1;
 		c2 = camera2;
 		if (camera1.enabled) {
@@ -55,7 +55,7 @@ public class CameraManager : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 	/// Both cameras move together, so switching keeps the same view, and z is clamped to the range
 	/// -335.7 to -263.5. For example, z -250 becomes -263.5.
 	/// </summary>
-	static public void TranslateCame(Vector3 vector3){
+	static public void TranslateCameras(Vector3 vector3){
 		c1.transform.Translate (vector3,Space.World);
 		c2.transform.Translate (vector3,Space.World);
 		if (c1.transform.position.z > -263.5f) {

@@ -10,7 +10,7 @@ public class MainFunc : MonoBehaviour {
 		time += Time.deltaTime;
 		timer = (int)(time * 100);
 		if (GoogleMobileAdsScript.moveZ > 0) {
-			CameraManager.TranslateCame (new Vector3 (0, 0, GoogleMobileAdsScript.speedZ));
+			CameraManager.TranslateCameras (new Vector3 (0, 0, GoogleMobileAdsScript.speedZ));
 			GoogleMobileAdsScript.moveZ -= Mathf.Abs (GoogleMobileAdsScript.speedZ);
 		}
 	}

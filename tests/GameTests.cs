@@ -179,7 +179,7 @@ public class GameTests {
 		Run ("down btDown 0 0", "wait 200", "up btDown 0 0");
 		Assert.Equal (-263.5f, Z ("Camera1"));
 		Assert.Equal (-263.5f, Z ("Camera2"));
-		CameraManager.TranslateCame (new Vector3 (0, 0, -100));
+		CameraManager.TranslateCameras (new Vector3 (0, 0, -100));
 		Assert.Equal (-335.7f, Z ("Camera1"));
 		Assert.Equal (-335.7f, Z ("Camera2"));
 		Run ("down btCamera 400 300");
