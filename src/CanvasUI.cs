@@ -150,7 +150,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 			WarriorWar.horseWarrior.CreateWarrior (1600f);
 		}
 	}
-	public bool IsRewardCount{get;set;}
+	public bool IsRewardEarned{get;set;}
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKeyDown (KeyCode.Escape))
@@ -199,8 +199,8 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 
 		// The flag is consumed in Update, so the button hide and the unit grant happen once, on
 		// the frame loop.
-		if (IsRewardCount) {
-			IsRewardCount = false;
+		if (IsRewardEarned) {
+			IsRewardEarned = false;
 			btReward.gameObject.SetActive (false);
 			OnReward ();
 		}
@@ -297,7 +297,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		return Rect.MinMaxRect(topLeft.x, topLeft.y, bottomRight.x, bottomRight.y);
 	}
 
-	public void isRewarded(){
+	public void EnableBtReward(){
 		if (btReward != null) {
 			btReward.gameObject.SetActive(true);
 		}

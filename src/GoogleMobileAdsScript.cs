@@ -24,12 +24,12 @@ public class GoogleMobileAdsScript : MonoBehaviour {
 
 	void HandleVideoLoaded (object sender, EventArgs args) {
 		if (CanvasUI.canvasUI != null) {
-			CanvasUI.canvasUI.isRewarded ();
+			CanvasUI.canvasUI.EnableBtReward ();
 		}
 	}
 
 	void HandleRewarded (object sender, EventArgs args) {
-		CanvasUI.canvasUI.IsRewardCount = true;
+		CanvasUI.canvasUI.IsRewardEarned = true;
 	}
 
 	public bool isLoadedVideo () {
