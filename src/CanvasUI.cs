@@ -107,14 +107,14 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		pnlHide.SetActive (false);
 		btMove.gameObject.SetActive (false);
 
-		btHorse.onClick.AddListener (TaskOnClick);
-		btHeavy.onClick.AddListener (TaskOnClickH);
-		btSword.onClick.AddListener (TaskOnClickS);
-		btSpearman.onClick.AddListener (TaskOnClickSP);
-		btArrow.onClick.AddListener (TaskOnClickA);
-		btWorker.onClick.AddListener (TaskOnClickW);
-		btRefresh.onClick.AddListener (TaskOnClickRe);
-		btEndRefresh.onClick.AddListener (TaskOnClickReEnd);
+		btHorse.onClick.AddListener (TaskOnClickHorse);
+		btHeavy.onClick.AddListener (TaskOnClickHeavy);
+		btSword.onClick.AddListener (TaskOnClickSword);
+		btSpearman.onClick.AddListener (TaskOnClickSpearman);
+		btArrow.onClick.AddListener (TaskOnClickArrow);
+		btWorker.onClick.AddListener (TaskOnClickWorker);
+		btRefresh.onClick.AddListener (TaskOnClickRefresh);
+		btEndRefresh.onClick.AddListener (TaskOnClickEndRefresh);
 		btAttack.onClick.AddListener (TaskOnAttack);
 		btDefence.onClick.AddListener (TaskOnDefence);
 		btMove.onClick.AddListener (TaskOnMove);
@@ -334,7 +334,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 	/// <summary>
 	/// Static lists survive a scene load, so they are emptied before reloading.
 	/// </summary>
-	void TaskOnClickRe(){
+	void TaskOnClickRefresh(){
 		WarriorWar.ClearAllList ();
 		UnDeadWar.ClearAllList ();
 		SceneManager.LoadScene (scene.name);
@@ -343,7 +343,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		}
 	}
 
-	void TaskOnClickReEnd(){
+	void TaskOnClickEndRefresh(){
 		WarriorWar.listWarrior.Clear ();
 		UnDeadWar.listUnDead.Clear ();
 		SceneManager.LoadScene (scene.name);
@@ -353,7 +353,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 	/// Prices are horse 400, heavy 80, sword 200, spearman 40, archer 120 and worker 100. Nothing
 	/// happens when the unit's template is null, and too little gold only plays the error sound.
 	/// </summary>
-	void TaskOnClick(){
+	void TaskOnClickHorse(){
 		if (WarriorWar.horseWarrior != null) {
 			if (goldCount >= 400) {
 				AddGold (-400);
@@ -365,7 +365,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		}
 	}
 
-	void TaskOnClickH(){
+	void TaskOnClickHeavy(){
 		if (WarriorWar.heavyWarrior != null) {
 			if (goldCount >= 80) {
 				AddGold (-80);
@@ -377,7 +377,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		}
 	}
 
-	void TaskOnClickS(){
+	void TaskOnClickSword(){
 		if (WarriorWar.swordWarrior != null) {
 			if (goldCount >= 200) {
 				AddGold (-200);
@@ -389,7 +389,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		}
 	}
 
-	void TaskOnClickSP(){
+	void TaskOnClickSpearman(){
 		if (WarriorWar.spearmanWarrior != null) {
 			if (goldCount >= 40) {
 				AddGold (-40);
@@ -401,7 +401,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		}
 	}
 
-	void TaskOnClickA(){
+	void TaskOnClickArrow(){
 		if (WarriorWar.arrowWarrior != null) {
 			if (goldCount >= 120) {
 				AddGold (-120);
@@ -417,7 +417,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 	/// There are at most 5 workers. After that, each purchase adds 15 to the worker with the lowest
 	/// goldEarningCount, the first one on ties. Going from 20 to 35 shows "+20".
 	/// </summary>
-	void TaskOnClickW(){
+	void TaskOnClickWorker(){
 		if (WarriorWar.workerWarrior != null) {
 			if (goldCount >= 100) {
 				AddGold (-100);
