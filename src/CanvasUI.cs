@@ -238,7 +238,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		if (btMove.gameObject.activeSelf) {
 			return;
 		}
-		this.DrawRectangle (new Rect (0, 0, 69, 600), Color.red);
+		DrawRectangle (new Rect (0, 0, 69, 600), Color.red);
 	}
 
 	/// <summary>
@@ -430,11 +430,11 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 				if (list.Count < 5) {
 					WarriorWar.workerWarrior.CreateWarrior (200f);
 				}else{
-					int max = int.MaxValue;
+					int min = int.MaxValue;
 					WarriorWar addWar = null;
 					foreach (WarriorWar w in list) {
-						if (w.goldEarningCount < max) {
-							max = w.goldEarningCount;
+						if (w.goldEarningCount < min) {
+							min = w.goldEarningCount;
 							addWar = w;
 						}
 					}
@@ -479,8 +479,7 @@ public class CanvasUI : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDra
 		previoushit = Physics.Raycast (CameraManager.mainCamera.ScreenPointToRay (Input.mousePosition), out previousHitInfo);
 		previousDownPoint = new Vector2 (eventData.position.x, eventData.position.y);
 		if (!btMove.gameObject.activeSelf && previoushit && WarriorWar.SelectedWarriorCount () > 0) {
-			GameObject go = previousHitInfo.transform.gameObject;
-			MonoBehaviour m = go.GetComponent<MonoBehaviour> ();
+			MonoBehaviour m = previousHitInfo.transform.GetComponent<MonoBehaviour> ();
 			// The marker sits one unit above ground hits, or at a warrior's own height when a unit
 			// was hit.
 			float y = (previousHitInfo.point + Vector3.up).y;
